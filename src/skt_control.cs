@@ -77,7 +77,7 @@ public class skt_control : MonoBehaviour {
 		//jika waktu sisa dari 0, maka lanjutkan pengurangan waktu selama game belum berakhir
 		if (!berakhir) {
 			// Running out of time ends the game with 0 stars and shows the lose screen.
-			if (wkt_sisa > 0) {
+			if (wkt_sisa > Time.deltaTime) {
 
 				wkt_sisa -= Time.deltaTime;
 

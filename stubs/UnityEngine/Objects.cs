@@ -174,28 +174,25 @@ public static class Engine
 
 	internal static GameObject Enable(GameObject obj)
 	{
-		foreach (var script in Tree(obj.transform).Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList())
-		{
-			if (!script.awoken)
-			{
-				script.awoken = true;
-				script.Call("Awake");
-			}
-			script.Call("OnEnable");
-		}
+		foreach (var script in Tree(obj.transform).Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList()) Wake(script);
 		return obj;
+	}
+
+	static void Wake(MonoBehaviour script)
+	{
+		if (!script.awoken)
+		{
+			script.awoken = true;
+			script.Call("Awake");
+		}
+		script.Call("OnEnable");
 	}
 
 	public static void Frame()
 	{
 		Input.Begin();
 		Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
-		foreach (var script in Scripts().Where(s => !s.awoken).ToList())
-		{
-			script.awoken = true;
-			script.Call("Awake");
-			script.Call("OnEnable");
-		}
+		foreach (var script in Scripts().Where(s => !s.awoken)) Wake(script);
 		for (List<MonoBehaviour> waiting; (waiting = Scripts().Where(s => !s.started).ToList()).Count > 0;)
 			foreach (var script in waiting.Where(s => !s.started && s.gameObject.activeInHierarchy))
 			{

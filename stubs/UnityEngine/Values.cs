@@ -42,8 +42,7 @@ public static class Mathf
 
 public static class Random
 {
-	static System.Random generator = new();
-	public static void InitState(int seed) => generator = new System.Random(seed);
+	static readonly System.Random generator = new();
 	public static int Range(int min, int max) => generator.Next(min, max);
 	public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
 }

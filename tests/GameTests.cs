@@ -60,6 +60,10 @@ public class GameTests
 		}
 	}
 
+	// Puts a copy of the eating game's food with this tag at a world point, as its spawner would.
+	static void Serve(string tag, float x, float y) =>
+		UnityEngine.Object.Instantiate(Get<mkn_control>("Control_Makan").obj_makanan.First(f => f.tag == tag), new Vector3(x, y), new Quaternion());
+
 	static string Scene => SceneManager.GetActiveScene().name;
 	static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 	static game_control Control => Get<game_control>("game_control");
@@ -196,7 +200,6 @@ public class GameTests
 		ToLevels();
 		Run("click pulau1", "frames 2");
 		var game = Get<mkn_control>("Control_Makan");
-		void Serve(string tag, float x, float y) => UnityEngine.Object.Instantiate(game.obj_makanan.First(f => f.tag == tag), new Vector3(x, y), new Quaternion());
 		Serve("makanan_jahat", 0, 0);
 		Run("frames 1");
 		Assert.Equal((90f, 0f), (game.kesehatan_now, game.skor));
@@ -221,7 +224,7 @@ public class GameTests
 		Run("click pulau1", "frames 2");
 		var game = Get<mkn_control>("Control_Makan");
 		Run("key P", "frames 1");
-		UnityEngine.Object.Instantiate(game.obj_makanan.First(f => f.tag == "makanan_jahat"), new Vector3(0, 0), new Quaternion());
+		Serve("makanan_jahat", 0, 0);
 		Run("frames 5");
 		Assert.Equal((0f, 100f), (Time.timeScale, game.kesehatan_now));
 		Run("key O", "frames 2");

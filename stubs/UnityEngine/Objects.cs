@@ -194,7 +194,7 @@ public static class Engine
 		Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
 		foreach (var script in Scripts().Where(s => !s.awoken)) Wake(script);
 		for (List<MonoBehaviour> waiting; (waiting = Scripts().Where(s => !s.started).ToList()).Count > 0;)
-			foreach (var script in waiting.Where(s => !s.started && s.gameObject.activeInHierarchy))
+			foreach (var script in waiting.Where(s => s.gameObject.activeInHierarchy))
 			{
 				script.started = true;
 				script.Call("Start");

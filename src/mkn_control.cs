@@ -92,6 +92,7 @@ public class mkn_control : MonoBehaviour {
 		}
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
+			Time.timeScale = 1;
 			SceneManager.LoadScene("main_menu");
 		}
 
@@ -126,9 +127,8 @@ public class mkn_control : MonoBehaviour {
 					}
 
 				}
-				// Subtracting a tiny amount keeps the cast below jumlah_jenis_makanan, e.g. 3
-				// kinds gives indices 0 to 2.
-				makanan_yang_muncul = (int)Random.Range (0, (jumlah_jenis_makanan - 0.0000001f));
+				// The int range leaves out jumlah_jenis_makanan, e.g. 3 kinds gives indices 0 to 2.
+				makanan_yang_muncul = Random.Range (0, jumlah_jenis_makanan);
 				if (jumlah_makanan [makanan_yang_muncul] > 0) {
 					
 

@@ -33,8 +33,8 @@ public class skt_bagian_gigi : MonoBehaviour {
 		obj_sikat = GameObject.Find ("sikat"  );
 		anim_sikat = GameObject.Find ("sikat_tubuh" ).GetComponent <Animator> ();
 		ctl = GameObject.Find ("Control_Sikat").GetComponent <skt_control> ();
-		// Picks a germ sprite once per area, cast down so it stays below variasi_kuman.Length.
-		random_variasi = (int)Random.Range (0f, ctl.variasi_kuman.Length - 0.0000001f);
+		// Picks a germ sprite once per area; the int range stays below variasi_kuman.Length.
+		random_variasi = Random.Range (0, ctl.variasi_kuman.Length);
 
 
 
@@ -52,7 +52,7 @@ public class skt_bagian_gigi : MonoBehaviour {
 				trns_kuman [i].rotation = this.transform.rotation;
 				// Dividing by the parent scale keeps germs at ukuran_kuman world size whatever
 				// size the area is.
-				trns_kuman [i].localScale = new Vector2 (ukuran_kuman / this.transform.lossyScale.x, ukuran_kuman / this.transform.localScale.y);
+				trns_kuman [i].localScale = new Vector2 (ukuran_kuman / this.transform.lossyScale.x, ukuran_kuman / this.transform.lossyScale.y);
 
 			
 

@@ -60,6 +60,7 @@ public class skt_control : MonoBehaviour {
 
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
+			Time.timeScale = 1;
 			SceneManager.LoadScene("main_menu");
 		}
 

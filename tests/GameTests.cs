@@ -229,8 +229,8 @@ public class GameTests
 		Assert.Equal((0f, 100f), (Time.timeScale, game.kesehatan_now));
 		Run("key O", "frames 2");
 		Assert.Equal((1f, 90f), (Time.timeScale, game.kesehatan_now));
-		Run("key Escape", "frames 1");
-		Assert.Equal("main_menu", Scene);
+		Run("key P", "frames 1", "key Escape", "frames 1");
+		Assert.Equal(("main_menu", 1f), (Scene, Time.timeScale));
 	}
 
 	[Fact]
@@ -288,6 +288,8 @@ public class GameTests
 		Run("frames 2");
 		Assert.Equal(0, Get<score_board>("scoring").bintang);
 		Assert.Equal("0\"", Get<Text>("teks_waktu").text);
+		Run("key Escape", "frames 1");
+		Assert.Equal(("main_menu", 1f), (Scene, Time.timeScale));
 	}
 
 	[Fact]

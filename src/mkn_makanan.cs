@@ -28,10 +28,10 @@ public class mkn_makanan : MonoBehaviour {
 	void FixedUpdate() {
 		
 	}
-	void OnTriggerStay2D(Collider2D collllll){
+	void OnTriggerStay2D(Collider2D coll){
 		// Reaching the character end destroys the food, in step with the eating handled on the
 		// character.
-		if (collllll.tag == "ujung") {
+		if (coll.tag == "ujung") {
 			Destroy (this.gameObject);
 		}
 	}

@@ -64,7 +64,7 @@ public class level_control : MonoBehaviour {
 				
 				// Star prefab index is stars minus one, so obj_bintang needs one entry per star
 				// count (1 to 3).
-				GameObject obj = Instantiate (obj_bintang [gc.bintang [i] - 1], obj_pulau [i].transform) as GameObject;
+				GameObject obj = Instantiate (obj_bintang [gc.bintang [i] - 1], obj_pulau [i].transform);
 				obj.transform.localPosition = new Vector2 (0, 0);
 			}
 		}

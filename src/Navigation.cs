@@ -9,8 +9,7 @@ public class Navigation : MonoBehaviour {
 
 		// Plays the opening sound for the menu and story scenes; other scenes start silent. Needs
 		// an object named game_control carrying a SoundManager.
-		Scene currentScene = SceneManager.GetActiveScene();
-		if(currentScene.name == "main_menu"){
+		if(SceneManager.GetActiveScene ().name == "main_menu"){
 		GameObject.Find ("game_control").GetComponent <SoundManager> ().PlaySFXSounds (0);
 		}
 		if (SceneManager.GetActiveScene ().name == "story") {

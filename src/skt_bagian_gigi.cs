@@ -79,10 +79,7 @@ public class skt_bagian_gigi : MonoBehaviour {
 		if (tekan) {
 			
 			
-			Vector3 point; Vector3 curPosition;
-			point = new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z );
-
-			curPosition = Camera.main.ScreenToWorldPoint(point) ;
+			Vector3 curPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z));
 			// The brush follows the mouse in x but stays at this area's height.
 			obj_sikat .transform.position = new Vector2 (curPosition.x,transform.position.y);
 

@@ -23,13 +23,9 @@ public class skt_pegangan : MonoBehaviour {
 
 
 
-			Vector3 point,curPosition;
-			point = new Vector3(transform.position.x,Input.mousePosition.y,screenPoint.z );
-
 			// Only vertical drags move it: x stays fixed and the offset keeps the grab point under
 			// the finger.
-			curPosition = Camera.main.ScreenToWorldPoint(point) + offset;
-			transform.position = curPosition;
+			transform.position = Camera.main.ScreenToWorldPoint(new Vector3(transform.position.x,Input.mousePosition.y,screenPoint.z)) + offset;
 		}else {
 			// Snaps back to asal whenever it is not held.
 			transform.position = asal.position;

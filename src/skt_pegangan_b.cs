@@ -19,11 +19,7 @@ public class skt_pegangan_b : MonoBehaviour {
 		//jika dimouse down, maka posisi pusat sprite akan mengikuti mouse
 		if (tekan) {
 			// Same vertical drag, but it stays where it was dropped.
-			Vector3 point,curPosition;
-			point = new Vector3(transform.position.x,Input.mousePosition.y,screenPoint.z );
-
-			curPosition = Camera.main.ScreenToWorldPoint(point) + offset;
-			transform.position = curPosition;
+			transform.position = Camera.main.ScreenToWorldPoint(new Vector3(transform.position.x,Input.mousePosition.y,screenPoint.z)) + offset;
 		}
 
 		//saat mouse up, tekan bernilai false
